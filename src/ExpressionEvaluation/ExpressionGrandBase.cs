@@ -1,0 +1,8 @@
+namespace ExpressionEvaluation
+{
+    internal abstract class ExpressionGrandBase
+    {
+        protected abstract string Expression { get; set; }
+        public abstract object Evaluate();
+    }
+}
