@@ -29,7 +29,7 @@ namespace System
                     + RandomExtension.GeneratorParameter.CHARSET.NUMBERS;
 
             // A null set contributes nothing, because Default_ replaces it with an empty string.
-            foreach (var item in charsets)
+            foreach (var item in charsets ?? new RandomExtension.GeneratorParameter.CHARSET[0])
             {
                 dest += ((RandomExtension.GeneratorParameter.CHARSET)item.Default_<RandomExtension.GeneratorParameter.CHARSET>(@"")).value;
             }

@@ -76,13 +76,13 @@ namespace System
         {
             string _value = string.Format("{0:yyyy.MM.dd HH:mm:ss}", System.DateTime.Now) + " --> " + value;
 
-            string _path = path + "\\" + logFolderName + "\\" + string.Format("{0:yyyy.MM.dd}", System.DateTime.Now);
+            string _path = System.IO.Path.Combine(path, logFolderName, string.Format("{0:yyyy.MM.dd}", System.DateTime.Now));
             if (!System.IO.Directory.Exists(_path))
             {
                 System.IO.Directory.CreateDirectory(_path);
             }
 
-            _path = path + "\\" + logFolderName + "\\" + string.Format("{0:yyyy.MM.dd}", System.DateTime.Now) + "\\" + fileName;
+            _path = System.IO.Path.Combine(path, logFolderName, string.Format("{0:yyyy.MM.dd}", System.DateTime.Now), fileName);
 
             if (!System.IO.File.Exists(_path))
             {

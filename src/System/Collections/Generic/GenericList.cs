@@ -411,8 +411,7 @@ namespace System.Collections.Generic
                 var targetType = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
                 // Enum values are parsed from their text form, either the name or the number,
                 // before conversion. A null value for an enum property makes Enum.Parse throw.
-                // Nullable enum properties are not treated as enums here.
-                var propValue = prop.PropertyType.IsEnum ? Enum.Parse(prop.PropertyType, item.Value?.ToString()) : item.Value;
+                var propValue = targetType.IsEnum ? Enum.Parse(targetType, item.Value?.ToString()) : item.Value;
                 // ChangeType uses the culture to parse strings, for example "1,5" becomes 1.5
                 // under a culture that uses a comma as the decimal separator. The value must
                 // implement IConvertible unless it already has the target type, and a null value
