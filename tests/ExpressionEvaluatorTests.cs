@@ -1,16 +1,7 @@
-using ExpressionEvaluation;
 using Xunit;
 
 public class ExpressionEvaluatorTests
 {
-    private static ExpressionEvaluator Eval(string expression, params (string Name, object Value)[] variables)
-    {
-        var eval = new ExpressionEvaluator { RawExpression = expression };
-        foreach (var (name, value) in variables)
-            eval.SetVariable(name, value);
-        return eval;
-    }
-
     [Theory]
     [InlineData("2 + 3 * 4", 14.0)]
     [InlineData("(2 + 3) * 4", 20.0)]
@@ -22,13 +13,13 @@ public class ExpressionEvaluatorTests
     [InlineData("2 == 2.0 && 'a' != 'b'", true)]
     public void Arithmetic_text_and_precedence(string expression, object expected)
     {
-        Assert.Equal(expected, Eval(expression).Evaluate());
+        Assert.Equal(expected, expression.AsExpression_().Evaluate());
     }
 
     [Fact]
     public void Variables_are_listed_set_and_cleared()
     {
-        var eval = Eval("x * (y + 1)");
+        var eval = "x * (y + 1)".AsExpression_();
         Assert.Equal(new[] { "x", "y" }, eval.VariableNames);
         eval.SetVariable("x", 3);
         eval.SetVariable("y", 4);
@@ -39,15 +30,15 @@ public class ExpressionEvaluatorTests
         Assert.False(eval.TryEvaluate(out var message));
         Assert.Contains("'x'", (string)message);
 
-        Assert.True(Eval("x > 5 && name == 'abc'", ("x", 7), ("name", "abc")).EvaluateBool());
-        Assert.True(Eval("!(1 > 2) || y").EvaluateBool());
+        Assert.True("x > 5 && name == 'abc'".AsExpression_(new Dictionary<string, object> { ["x"] = 7, ["name"] = "abc" }).EvaluateBool());
+        Assert.True("!(1 > 2) || y".AsExpression_().EvaluateBool());
     }
 
     [Fact]
     public void Functions_give_results_and_actions_give_null()
     {
         var logged = new List<object[]>();
-        var eval = Eval("max(x, 10) + max(1, 2)", ("x", 3));
+        var eval = "max(x, 10) + max(1, 2)".AsExpression_(new Dictionary<string, object> { ["x"] = 3 });
         eval.functions["max"] = a => Math.Max(Convert.ToDouble(a[0]), Convert.ToDouble(a[1]));
         eval.actions["log"] = a => logged.Add(a);
         Assert.Equal(12.0, eval.Evaluate());
@@ -65,7 +56,7 @@ public class ExpressionEvaluatorTests
     [InlineData("z + 1", "'z'")]
     public void TryEvaluate_reports_what_failed(string expression, string expected)
     {
-        Assert.False(Eval(expression).TryEvaluate(out var message));
+        Assert.False(expression.AsExpression_().TryEvaluate(out var message));
         Assert.Contains(expected, (string)message);
     }
 
