@@ -15,5 +15,8 @@ public class GeneratorTests
         Assert.All(fallback, c => Assert.True(char.IsAsciiLetterOrDigit(c)));
 
         Assert.Throws<ArgumentNullException>(() => new Random().GeneratePassword_(0));
+
+        // The same seed must not give the same password.
+        Assert.NotEqual(new Random(5).GeneratePassword_(16), new Random(5).GeneratePassword_(16));
     }
 }

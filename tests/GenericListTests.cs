@@ -67,5 +67,9 @@ public class GenericListTests
         Assert.Equal(Color.Blue, row.Color);
         Assert.Equal(Color.Blue, row.Second);
         Assert.Equal(4, row.Count);
+
+        var empty = new Dictionary<string, object> { ["Count"] = null, ["Second"] = null }.MapToType_<Row>();
+        Assert.Null(empty.Count);
+        Assert.Null(empty.Second);
     }
 }

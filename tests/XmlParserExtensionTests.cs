@@ -29,5 +29,8 @@ public class XmlParserExtensionTests
         Assert.Equal(1.5, items[0].Price);
         Assert.Equal(new[] { "t1" }, items[0].Tag);
         Assert.Equal(new[] { "t2", "t3" }, items[1].Tag);
+
+        var namespaced = "<root xmlns=\"urn:x\"><item><Name>c</Name><Tag>t4</Tag></item></root>".XmlToObject_<Item>("item", "Tag");
+        Assert.Equal(new[] { "t4" }, Assert.Single(namespaced).Tag);
     }
 }

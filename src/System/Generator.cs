@@ -34,7 +34,8 @@ namespace System
                 dest += ((RandomExtension.GeneratorParameter.CHARSET)item.Default_<RandomExtension.GeneratorParameter.CHARSET>(@"")).value;
             }
 
-            // The pool is shuffled and then indexed at random; duplicates in the pool raise the
+            // The pool is shuffled and then indexed by the cryptographic generator, so a seeded or
+            // guessed Random does not give the password away; duplicates in the pool raise the
             // odds of those characters.
             var result = dest.ToCharArray().Shuffle_(value).ToArray();
             var output = new System.Text.StringBuilder();
@@ -43,7 +44,7 @@ namespace System
             // requested set is guaranteed to appear.
             for (int i = 0; i < numberOfDigits; i++)
             {
-                var choose = value.Next(dest.Length);
+                var choose = System.Security.Cryptography.RandomNumberGenerator.GetInt32(dest.Length);
                 char choosenChar = result[choose];
                 output.Append(choosenChar);
             }

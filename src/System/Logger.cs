@@ -82,7 +82,7 @@ namespace System
                 System.IO.Directory.CreateDirectory(_path);
             }
 
-            _path = System.IO.Path.Combine(path, logFolderName, string.Format("{0:yyyy.MM.dd}", System.DateTime.Now), fileName);
+            _path = System.IO.Path.Combine(_path, fileName);
 
             if (!System.IO.File.Exists(_path))
             {

@@ -129,9 +129,10 @@ namespace System
                 {
 
                     // The XPath "//" searches the whole fragment, so a field name matches at any
-                    // depth inside the element, not only among its direct children. A name that is
-                    // not a valid XPath step makes SelectNodes throw.
-                    foreach (XmlNode childNode in xmlDoc.SelectNodes("//" + item))
+                    // depth inside the element, not only among its direct children. As with the
+                    // tag name, the local name is matched, so a default namespace does not hide
+                    // the field. A name holding a quote makes SelectNodes throw.
+                    foreach (XmlNode childNode in xmlDoc.SelectNodes("//*[local-name()='" + item + "']"))
                     {
                         // json:Array="true" makes Newtonsoft emit the element as a JSON array even
                         // when it occurs only once. Without it a single child would become an

@@ -4,14 +4,15 @@ namespace ExtensionLibrary.AttributeExtensions
     {
         /// <summary>
         /// For an enum value the attribute is read from the matching enum field; for anything else
-        /// it is read from the runtime type. Throws on a null receiver.
+        /// it is read from the runtime type. An enum value with no field of its own, such as an
+        /// undefined number or combined flags, has no attribute. Throws on a null receiver.
         /// </summary>
         public static object GetCustomAttribute_(this object @this, System.Type attribute)
         {
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return System.Attribute.GetCustomAttribute(_type.GetField(@this.ToString()), attribute);
+                return (_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, attribute) : null);
             else
                 return System.Attribute.GetCustomAttribute(_type, attribute);
         }
@@ -21,7 +22,7 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return System.Attribute.GetCustomAttribute(_type.GetField(@this.ToString()), attribute, inherit);
+                return (_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, attribute, inherit) : null);
             else
                 return System.Attribute.GetCustomAttribute(_type, attribute, inherit);
         }
@@ -31,7 +32,7 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return (T)(object)System.Attribute.GetCustomAttribute(_type.GetField(@this.ToString()), typeof(T));
+                return (T)(object)(_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, typeof(T)) : null);
             else
                 return (T)(object)System.Attribute.GetCustomAttribute(_type, typeof(T));
         }
@@ -41,7 +42,7 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return (T)(object)System.Attribute.GetCustomAttribute(_type.GetField(@this.ToString()), typeof(T), inherit);
+                return (T)(object)(_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, typeof(T), inherit) : null);
             else
                 return (T)(object)System.Attribute.GetCustomAttribute(_type, typeof(T), inherit);
         }

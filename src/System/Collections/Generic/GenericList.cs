@@ -409,13 +409,20 @@ namespace System.Collections.Generic
                 }
 
                 var targetType = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+                // A null value sets a nullable property to null.
+                if (item.Value == null && targetType != prop.PropertyType)
+                {
+                    prop.SetValue(result, null, null);
+                    continue;
+                }
                 // Enum values are parsed from their text form, either the name or the number,
-                // before conversion. A null value for an enum property makes Enum.Parse throw.
+                // before conversion. A null value for a non-nullable enum property makes
+                // Enum.Parse throw.
                 var propValue = targetType.IsEnum ? Enum.Parse(targetType, item.Value?.ToString()) : item.Value;
                 // ChangeType uses the culture to parse strings, for example "1,5" becomes 1.5
                 // under a culture that uses a comma as the decimal separator. The value must
                 // implement IConvertible unless it already has the target type, and a null value
-                // for a value-type property throws.
+                // for a non-nullable value-type property throws.
                 prop.SetValue(result, Convert.ChangeType(propValue, targetType, culture), null);
             }
             return result;
