@@ -12,7 +12,7 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return (_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, attribute) : null);
+                return _type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, attribute) : null;
             else
                 return System.Attribute.GetCustomAttribute(_type, attribute);
         }
@@ -22,7 +22,7 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return (_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, attribute, inherit) : null);
+                return _type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, attribute, inherit) : null;
             else
                 return System.Attribute.GetCustomAttribute(_type, attribute, inherit);
         }
@@ -32,9 +32,9 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return (T)(object)(_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, typeof(T)) : null);
+                return (T)(_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, typeof(T)) : null);
             else
-                return (T)(object)System.Attribute.GetCustomAttribute(_type, typeof(T));
+                return (T)System.Attribute.GetCustomAttribute(_type, typeof(T));
         }
 
         public static T GetCustomAttribute_<T>(this object @this, bool inherit) where T : System.Attribute
@@ -42,19 +42,19 @@ namespace ExtensionLibrary.AttributeExtensions
             System.Type _type = @this.GetType();
 
             if (_type.IsEnum)
-                return (T)(object)(_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, typeof(T), inherit) : null);
+                return (T)(_type.GetField(@this.ToString()) is System.Reflection.FieldInfo _field ? System.Attribute.GetCustomAttribute(_field, typeof(T), inherit) : null);
             else
-                return (T)(object)System.Attribute.GetCustomAttribute(_type, typeof(T), inherit);
+                return (T)System.Attribute.GetCustomAttribute(_type, typeof(T), inherit);
         }
 
         public static T GetCustomAttribute_<T>(this System.Reflection.MemberInfo @this) where T : System.Attribute
         {
-            return (T)(object)System.Attribute.GetCustomAttribute(@this, typeof(T));
+            return (T)System.Attribute.GetCustomAttribute(@this, typeof(T));
         }
 
         public static T GetCustomAttribute_<T>(this System.Reflection.MemberInfo @this, bool inherit) where T : System.Attribute
         {
-            return (T)(object)System.Attribute.GetCustomAttribute(@this, typeof(T), inherit);
+            return (T)System.Attribute.GetCustomAttribute(@this, typeof(T), inherit);
         }
     }
 }
