@@ -44,7 +44,7 @@ namespace System
                                     // is read only after it, so the last block is included.
                                     _cryptoStream.FlushFinalBlock();
 
-                                    byte[] _cipherTextBytes = _saltStringBytes.ToArray<byte>().Concat(_ivStringBytes.ToArray<byte>()).ToArray<byte>().Concat(_memoryStream.ToArray()).ToArray();
+                                    byte[] _cipherTextBytes = _saltStringBytes.Concat(_ivStringBytes).Concat(_memoryStream.ToArray()).ToArray();
                                     _memoryStream.Close();
                                     _cryptoStream.Close();
                                     return Convert.ToBase64String(_cipherTextBytes);
@@ -70,10 +70,10 @@ namespace System
             try
             {
                 var _cipherTextBytesWithSaltAndIv = Convert.FromBase64String(encryptedValue);
-                var _saltStringBytes = _cipherTextBytesWithSaltAndIv.ToArray().Take(Keysize / 8).ToArray();
-                var _ivStringBytes = _cipherTextBytesWithSaltAndIv.ToArray().Skip(Keysize / 8).Take(Keysize / 8).ToArray();
+                var _saltStringBytes = _cipherTextBytesWithSaltAndIv.Take(Keysize / 8).ToArray();
+                var _ivStringBytes = _cipherTextBytesWithSaltAndIv.Skip(Keysize / 8).Take(Keysize / 8).ToArray();
                 // Whatever remains after the first 32 bytes is the ciphertext.
-                var _cipherTextBytes = _cipherTextBytesWithSaltAndIv.ToArray().Skip((Keysize / 8) * 2).Take(_cipherTextBytesWithSaltAndIv.Length - ((Keysize / 8) * 2)).ToArray();
+                var _cipherTextBytes = _cipherTextBytesWithSaltAndIv.Skip((Keysize / 8) * 2).Take(_cipherTextBytesWithSaltAndIv.Length - ((Keysize / 8) * 2)).ToArray();
                 using (var _password = new System.Security.Cryptography.Rfc2898DeriveBytes(password, _saltStringBytes, DerivationIterations))
                 {
                     var _keyBytes = _password.GetBytes(Keysize / 8);
