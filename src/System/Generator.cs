@@ -31,22 +31,20 @@ namespace System
             // A null set contributes nothing, because Default_ replaces it with an empty string.
             foreach (var item in charsets ?? new RandomExtension.GeneratorParameter.CHARSET[0])
             {
-                dest += ((RandomExtension.GeneratorParameter.CHARSET)item.Default_<RandomExtension.GeneratorParameter.CHARSET>(@"")).value;
+                dest += item.Default_<RandomExtension.GeneratorParameter.CHARSET>(@"").value;
             }
 
             // The pool is shuffled and then indexed by the cryptographic generator, so a seeded or
             // guessed Random does not give the password away; duplicates in the pool raise the
             // odds of those characters.
-            var result = dest.ToCharArray().Shuffle_(value).ToArray();
+            var shuffled = dest.ToCharArray().Shuffle_(value).ToArray();
             var output = new System.Text.StringBuilder();
 
             // Characters are drawn with replacement, so repeats are possible and not every
             // requested set is guaranteed to appear.
             for (int i = 0; i < numberOfDigits; i++)
             {
-                var choose = System.Security.Cryptography.RandomNumberGenerator.GetInt32(dest.Length);
-                char choosenChar = result[choose];
-                output.Append(choosenChar);
+                output.Append(shuffled[System.Security.Cryptography.RandomNumberGenerator.GetInt32(dest.Length)]);
             }
 
             return output.ToString();
