@@ -358,12 +358,12 @@ namespace System.Collections.Generic
             // A null collection is skipped and returns false; the same false is returned when the
             // item is already there. Contains uses the collection's own equality, such as Equals
             // or a set comparer.
-            var bContain = value != null && !value.Contains(item);
-            if (bContain)
+            var bAdd = value != null && !value.Contains(item);
+            if (bAdd)
             {
                 value.Add(item);
             }
-            return bContain;
+            return bAdd;
         }
         #endregion
         #region MapToObject
