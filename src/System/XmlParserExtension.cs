@@ -103,9 +103,6 @@ namespace System
         /// <remarks>Culture Kuralı eğer ki parametre içine gönderilmezse otamitik olarak <c>en-US</c> üretecektir.</remarks>
         public static string[] XmlToJson_(this XDocument docx, string tagName, CultureInfo culture, params string[] listTypeFieldNames)
         {
-            // This settings object is created and dropped at once, so the culture has no effect on
-            // the XML-to-JSON step; culture only matters later, in JsonToObject.
-            new Newtonsoft.Json.JsonSerializerSettings().Culture = culture;
             // Only elements with child elements match; a leaf element with the tag name, even one
             // with text, is skipped. Matching is on the local name, so namespace prefixes are
             // ignored, and nested matches each produce their own entry.
